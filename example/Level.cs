@@ -68,11 +68,11 @@ public static class Level
 
 		GameObject enemy = new GameObject("Enemy");
 		enemy.AddComponent<PatrolEnemy>().m_MoveSpeed = 4;
-		Box("Node", new Vector3(-10, 0.5f, 0), new Vector3(0, 0, 0), false, null).tag = "Node";
-		Box("Node", new Vector3(-14, 0.5f, 0), new Vector3(0, 0, 0), false, null).tag = "Node";
-		Box("Death", new Vector3(-12, 0.5f, 0), new Vector3(1, 1, 1), true, art.EnemyMaterial).tag = "Death";
-		foreach(GameObject child in Engine.s_Objects.FindAll(sceneObject => sceneObject.tag == "Node" || sceneObject.name == "Death"))
+		foreach(GameObject child in new[] { Box("Node", new Vector3(-10, 0.5f, 0), new Vector3(0, 0, 0), false, null), Box("Node", new Vector3(-14, 0.5f, 0), new Vector3(0, 0, 0), false, null), Box("Death", new Vector3(-12, 0.5f, 0), new Vector3(1, 1, 1), true, art.EnemyMaterial) })
+		{
+			child.tag = child.name;
 			child.transform.parent = enemy.transform;
+		}
 
 		art.UpdateTextures();
 	}

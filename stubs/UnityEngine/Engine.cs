@@ -89,7 +89,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach((Collider a, Collider b) in lastContacts.Where(pair => !s_Contacts.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger)).ToArray())
+			foreach((Collider a, Collider b) in lastContacts.Where(pair => !s_Contacts.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger)))
 			{
 				a.gameObject.SendMessage("OnTriggerExit", b);
 				b.gameObject.SendMessage("OnTriggerExit", a);
