@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour {
 				{
 					if(mPlayer.velocity.x != 0)
 					{
-						if(mPlayer.velocity.x < mAccelerationBuffer)
+						if(Mathf.Abs(mPlayer.velocity.x) > mAccelerationBuffer)
 							mPlayer.AddForce(Vector3.right * -mPlayer.velocity.x/Mathf.Abs(mPlayer.velocity.x) * mPlayerDeacceleration * Time.deltaTime, ForceMode.VelocityChange);
 					}
 				}

@@ -180,6 +180,10 @@ public class GameTests
 		body.velocity = new Vector3(-9.8f, 0, 0);
 		player.SendMessage("FixedUpdate");
 		Assert.Equal(-mController.mMaxPlayerSpeed, body.velocity.x);
+		Input.s_Keys = "";
+		body.velocity = new Vector3(9.8f, 0, 0);
+		player.SendMessage("FixedUpdate");
+		Assert.Equal(9.8f - mController.mPlayerDeacceleration * Time.deltaTime, body.velocity.x);
 
 		Input.s_Keys = " ";
 		body.velocity = new Vector3(0, 0, 0);
