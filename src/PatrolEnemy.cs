@@ -46,8 +46,8 @@ public class PatrolEnemy : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 m_Direction = m_Nodes[m_TargetNode].position - m_CubeTransform.position;
-			m_CubeTransform.Translate( m_Direction.normalized * m_MoveSpeed * Time.deltaTime);
+			Vector3 direction = m_Nodes[m_TargetNode].position - m_CubeTransform.position;
+			m_CubeTransform.Translate( direction.normalized * m_MoveSpeed * Time.deltaTime);
 			
 			
 			// Arriving means being within one frame's step, so the mover doesn't overshoot and
@@ -55,7 +55,7 @@ public class PatrolEnemy : MonoBehaviour {
 			if(Vector3.Distance ( m_CubeTransform.position, m_Nodes[m_TargetNode].position) < m_MoveSpeed * Time.deltaTime)
 			{
 				
-				m_TargetNode += m_IndexDirection * 1;
+				m_TargetNode += m_IndexDirection;
 				switch( m_PatrolType )
 				{
 					case PatrolType.Looping:
@@ -71,7 +71,7 @@ public class PatrolEnemy : MonoBehaviour {
 						if(m_TargetNode == m_Nodes.Count||m_TargetNode == -1)
 						{
 							m_IndexDirection *= -1;
-							m_TargetNode += m_IndexDirection * 1;
+							m_TargetNode += m_IndexDirection;
 						}
 						break;
 				}
