@@ -24,28 +24,22 @@ public class MagnetTargetManager : MonoBehaviour {
 		// Targets 999 or more units away are never picked. Returns null when the list is empty or
 		// nothing is closer.
 		float minimumDistance = 999;
-		Transform TempMinTransform = null;
+		Transform closestTarget = null;
 		float currentDistance = 0;
 		
-		Vector3 TempPosition = PlayerController.player.transform.position;
-		foreach(Transform trans in mPotentialMagnetTargets)
+		Vector3 playerPosition = PlayerController.player.position;
+		foreach(Transform target in mPotentialMagnetTargets)
 		{
 			// Distance uses only x and y, so depth is ignored.
-			currentDistance = Vector2.Distance( new Vector2( TempPosition.x ,  TempPosition.y ), 
-											    new Vector2( trans.position.x,  trans.position.y) );
+			currentDistance = Vector2.Distance( new Vector2( playerPosition.x ,  playerPosition.y ), 
+											    new Vector2( target.position.x,  target.position.y) );
 			if(currentDistance < minimumDistance)
 			{
-				TempMinTransform = trans;
+				closestTarget = target;
 				minimumDistance = currentDistance;
 			}
 		}
 		
-		if (TempMinTransform != null)
-			return TempMinTransform;
-		else
-		{
-			return null;
-		}
-			
+		return closestTarget;
 	}
 }
