@@ -33,10 +33,6 @@ public class PlayerController : MonoBehaviour {
 
 	private Vector3 mStartPosition;
 
-	private float mCurrentSpeed;
-
-	private Vector3 tempHitPoint;
-
 	public static float s_MaxPlayerSpeed = 10;
 
 	/// <summary>
@@ -137,9 +133,9 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		// Facing only changes beyond the buffer, so slight drift doesn't flip the sprite.
-		if(mPlayer.rigidbody.velocity.x > 0 + mAccelerationBuffer)
+		if(mPlayer.velocity.x > 0 + mAccelerationBuffer)
 			mPlayerDirection = 1;
-		else if(mPlayer.rigidbody.velocity.x < 0 - mAccelerationBuffer)
+		else if(mPlayer.velocity.x < 0 - mAccelerationBuffer)
 			mPlayerDirection = -1;
 		
 		if(mPlayerDirection != mLastPlayerDirection)
@@ -186,6 +182,6 @@ public class PlayerController : MonoBehaviour {
 				mRespawnPoint.Respawn();
 		}
 		
-		Debug.Log(mPlayer.rigidbody.velocity);
+		Debug.Log(mPlayer.velocity);
 	}
 }
