@@ -49,16 +49,16 @@ public class FollowCamera : MonoBehaviour {
 		switch( m_CameraDirY )
 		{
 			case 0:
-				if( m_PlayerTransform.position.y > m_CameraTransform.position.y + 0.5 * m_MaxY) m_CameraDirY = 1;
-				else if( m_PlayerTransform.position.y < m_CameraTransform.position.y - 0.5 * m_MaxY ) m_CameraDirY = -1;
+				if( m_PlayerTransform.position.y > m_CameraTransform.position.y + 0.5f * m_MaxY) m_CameraDirY = 1;
+				else if( m_PlayerTransform.position.y < m_CameraTransform.position.y - 0.5f * m_MaxY ) m_CameraDirY = -1;
 			break;
 			
 			case 1:
-				if(m_PlayerTransform.position.y < m_CameraTransform.position.y + 0.5 * m_MinY) m_CameraDirY = 0;
+				if(m_PlayerTransform.position.y < m_CameraTransform.position.y + 0.5f * m_MinY) m_CameraDirY = 0;
 			break;
 			
 			case -1:
-				if(m_PlayerTransform.position.y > m_CameraTransform.position.y - 0.5 * m_MinY) m_CameraDirY = 0;
+				if(m_PlayerTransform.position.y > m_CameraTransform.position.y - 0.5f * m_MinY) m_CameraDirY = 0;
 			break;
 		}
 		
